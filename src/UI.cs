@@ -233,7 +233,7 @@ namespace GTAO_Nano_Drone
 		}
 
 		/// <summary>
-		/// Heading is measured from the +Y axis, since Atan2 is given deltaX first. When deltaY is
+		/// Heading is in degrees from the +Y axis, since Atan2 is given deltaX first. When deltaY is
 		/// zero, the result is fixed at -90 or 90 depending on the sign of deltaX.
 		/// </summary>
 		public static float GetHudHeadingFromCoords(Vector2 vOldCoords, Vector2 vNewCoords)
@@ -243,7 +243,7 @@ namespace GTAO_Nano_Drone
 			float deltaY = vNewCoords.Y - vOldCoords.Y;
 			if (deltaY != 0f)
 			{
-				heading = (float)System.Math.Atan2((double)deltaX, (double)deltaY);
+				heading = (float)(System.Math.Atan2((double)deltaX, (double)deltaY) * 180.0 / System.Math.PI);
 			}
 			else
 			{
