@@ -221,11 +221,12 @@ namespace GTA
         public TaskInvoker Task { get; } = new TaskInvoker();
     }
 
+    /// <summary>The stand-in's peds carry no weapons, so there is nothing to select.</summary>
     public sealed class WeaponCollection
     {
-        internal WeaponHash Selected = WeaponHash.Unarmed;
-
-        public void Select(WeaponHash weapon) => Selected = weapon;
+        public void Select(WeaponHash weapon)
+        {
+        }
     }
 
     /// <summary>The stand-in's peds have no tasks to clear.</summary>
