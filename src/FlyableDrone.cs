@@ -43,6 +43,7 @@ namespace GTAO_Nano_Drone
         public static bool DroneHitByAiBullets = false;
         public static int UseDroneKey = 182;
         public static int InputBoxOpen = -1;
+        public static Scaleform InstructionalButtons;
 
         public FlyableDrone()
         {
@@ -674,11 +675,11 @@ namespace GTAO_Nano_Drone
                 }
             }
 
-            // The scene drone prop is shown only while no real drone exists, so the two never
-            // appear together.
+            // The scene drone prop is shown only while no real drone exists and no exit scene
+            // plays, so the two never appear together.
             if (FakeDrone != null)
             {
-                FakeDrone.IsVisible = !UsingDrone;
+                FakeDrone.IsVisible = !UsingDrone && !PlayingExitDroneScene;
             }
             // Each time the current use animation finishes, a new one is chosen at random, so the
             // character loops phone animations while the drone is flown.
@@ -727,10 +728,12 @@ namespace GTAO_Nano_Drone
                 {
                     UI.RenderQue = 0.0f;
                     Function.Call(Hash.SET_FOCUS_POS_AND_VEL, Cam.Position.X, Cam.Position.Y, Cam.Position.Z, 0f, 0f, 0f);
-                    // The instructional-button movie is rebuilt each tick. Slot 2 is never filled,
-                    // and the keyboard and gamepad lists differ only in the Turn, Move and Move
-                    // Down controls.
-                    Scaleform scaleform = new Scaleform("instructional_buttons");
+                    // The instructional-button movie is requested once and refilled each tick. Slot
+                    // 2 is never filled, and the keyboard and gamepad lists differ only in the
+                    // Turn, Move and Move Down controls.
+                    if (InstructionalButtons == null)
+                        InstructionalButtons = new Scaleform("instructional_buttons");
+                    Scaleform scaleform = InstructionalButtons;
                     scaleform.CallFunction("CLEAR_ALL");
                     scaleform.CallFunction("TOGGLE_MOUSE_BUTTONS", 0);
                     scaleform.CallFunction("CREATE_CONTAINER");

@@ -269,10 +269,10 @@ namespace GTAO_Nano_Drone
 			}
 			else
 			{
-				// In between, alpha is 255 times (1 minus (distance - 1000) / 3500), rounded. For
-				// example, 2000 gives 255 × 0.714, which is 182, and 3000 gives 255 × 0.429, which
-				// is 109.
-				alpha = (int)System.Math.Round((double)((float)alpha * (1f - (fDistance - 1000f) / 3500f)));
+				// In between, alpha is 255 times (1 minus (distance - 1000) / 2500), rounded, so it
+				// falls evenly to 0 at 3500. For example, 2000 gives 255 × 0.6, which is 153, and
+				// 3000 gives 255 × 0.2, which is 51.
+				alpha = (int)System.Math.Round((double)((float)alpha * (1f - (fDistance - 1000f) / 2500f)));
 			}
 			return alpha;
 		}
@@ -1611,7 +1611,8 @@ namespace GTAO_Nano_Drone
 				}
 				case 1:
 				{
-					// Player control stays off from here until state 3 times out and restores it.
+					// Player control stays off from here until state 3 times out, or the wall is
+					// abandoned below, and restores it.
 					Game.Player.CanControlCharacter = false;
 					Audio.SetAudioFlag(AudioFlags.LoadMPData, true);
 					UI.DeleteMissionPassScaleform();
@@ -1625,24 +1626,24 @@ namespace GTAO_Nano_Drone
 					UI.HeistPassedScaleformSegment2 = Function.Call<int>((Hash)7343092289874906331L, new InputArgument[] { "MP_CELEBRATION_FG" });
 					UI.HeistPassedScaleformSegment3 = Function.Call<int>((Hash)7343092289874906331L, new InputArgument[] { "MP_CELEBRATION" });
 					// If any of the three movies is not loaded straight after the request, the
-					// full wall is abandoned. A midsized "Heist Passed" shard is queued instead,
-					// and the state goes to -1.
+					// full wall is abandoned. Control, HUD and radar are given back, a midsized
+					// "Heist Passed" shard is queued instead, and the state goes to -1.
 					if (!Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.HeistPassedScaleformSegment1 }) || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.HeistPassedScaleformSegment2 }) || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.HeistPassedScaleformSegment3 }))
 					{
 						UI.HeistPassedScreen = -1;
-						Game.Player.CanControlCharacter = false;
+						UI.ShowHeistPassed = false;
+						Game.Player.CanControlCharacter = true;
 						Audio.SetAudioFlag(AudioFlags.LoadMPData, true);
 						UI.DeleteMissionPassScaleform();
 						Function.Call((Hash)88524962657658098L, new InputArgument[] { "CREATOR_SCENES_AMBIENCE" });
 						Function.Call((Hash)88524962657658098L, new InputArgument[] { "MP_LEADERBOARD_SCENE" });
 						Function.Call((Hash)8641588576275202416L, new InputArgument[] { "HUD_321_GO" });
 						Function.Call((Hash)3423943577717663365L, new InputArgument[] { "HUD_321_GO", false, -1 });
-						UI.HudandRadar(false, false);
+						UI.HudandRadar(true, true);
 						UI.scaleformTitle = "Heist Passed";
 						UI.scaleformDescription = Game.Player.Name + " Completed  " + HeistName;
-						// Starting at state 1 skips the request in state 0, so the shard uses
-						// whatever Scale was left from earlier.
-						UI.Passed_Index = 1;
+						// Starting at state 0 requests the shard's own movie.
+						UI.Passed_Index = 0;
 						UI.ShowScaleform = true;
 					}
 					else
@@ -1760,8 +1761,8 @@ namespace GTAO_Nano_Drone
 						Function.Call(unchecked((Hash)(-4987740428500549215L)), new InputArgument[0]);
 						UI.DeleteMissionPassScaleform();
 						UI.DisplayTimer = 0;
-						// Control, HUD and radar are given back only here, once the display time
-						// has passed.
+						// Control, HUD and radar are given back here once the display time has
+						// passed.
 						Game.Player.CanControlCharacter = true;
 						UI.HeistPassedScreen = -1;
 						UI.ShowHeistPassed = false;

@@ -61,6 +61,9 @@ namespace GTA
         /// <summary>While set, the on-screen keyboard is being edited.</summary>
         public static bool KeyboardOpen { get; set; }
 
+        /// <summary>Milliseconds that a scaleform movie takes to load after its first request; 0 at a new world.</summary>
+        public static int MovieLoadTime { get; set; }
+
         internal static HashSet<Control> Held, HeldBefore;
         internal static Dictionary<Control, float> Axes;
         internal static bool ScriptCamsRendered;
@@ -68,6 +71,7 @@ namespace GTA
 
         static int nextHandle, nextSound;
         static Dictionary<string, int> movies;
+        static Dictionary<int, int> moviesLoadedAt;
         static HashSet<string> assets, audioScenes;
         static Dictionary<int, int> sceneStarts;
         static HashSet<int> playingSounds;
@@ -80,7 +84,7 @@ namespace GTA
         /// <summary>A new world: the clock at 0, nothing recorded, and the player on foot at the origin.</summary>
         public static void Reset()
         {
-            Frame = GameTime = nextHandle = nextSound = 0;
+            Frame = GameTime = nextHandle = nextSound = MovieLoadTime = 0;
             Records = new List<Record>();
             Entities = new List<Entity>();
             Cameras = new List<Camera>();
@@ -91,6 +95,7 @@ namespace GTA
             Axes = new Dictionary<Control, float>();
             LoadedModels = new HashSet<int>();
             movies = new Dictionary<string, int>();
+            moviesLoadedAt = new Dictionary<int, int>();
             assets = new HashSet<string>();
             audioScenes = new HashSet<string>();
             sceneStarts = new Dictionary<int, int>();
@@ -206,10 +211,13 @@ namespace GTA
                 case Hash.REQUEST_SCALEFORM_MOVIE:
                 case Hash.REQUEST_SCALEFORM_MOVIE_WITH_IGNORE_SUPER_WIDESCREEN:
                     if (!movies.TryGetValue((string)a[0], out int movie))
+                    {
                         movies[(string)a[0]] = movie = movies.Count + 1;
+                        moviesLoadedAt[movie] = GameTime + MovieLoadTime;
+                    }
                     return movie;
                 case Hash.HAS_SCALEFORM_MOVIE_LOADED:
-                    return movies.ContainsValue(Int(a[0]));
+                    return moviesLoadedAt.TryGetValue(Int(a[0]), out int loadedAt) && GameTime >= loadedAt;
                 case Hash.START_AUDIO_SCENE:
                     audioScenes.Add((string)a[0]);
                     return null;

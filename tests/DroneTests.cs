@@ -192,6 +192,7 @@ public class DroneTests
         from = StandIn.Frame;
         runner.Play(Array.Empty<Control>(), null, InputMethod.GamePad);
         Assert.Equal(new object[] { 0, "b_210", "Turn" }, Methods("SET_DATA_SLOT", from).First().Args);
+        Assert.Single(Calls("REQUEST_SCALEFORM_MOVIE"), call => (string)call.Args[0] == "instructional_buttons");
     }
 
     [Fact]
@@ -204,6 +205,8 @@ public class DroneTests
         Assert.Null(HiddenPed);
         Assert.Empty(StandIn.Cameras);
         Assert.Equal("exit", Calls("TASK_SYNCHRONIZED_SCENE").Last().Args[3]);
+        runner.Play();
+        Assert.False(StandIn.Entities.Single(entity => entity.Model.ToString() == "ba_prop_battle_drone_quad").IsVisible);
         runner.Until(() => StandIn.Entities.Count == 1);
         Assert.False(Game.Player.Character.IsPositionFrozen);
 

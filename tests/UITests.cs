@@ -35,7 +35,7 @@ public class UITests
     }
 
     [Fact]
-    public void HeistPassedBuildsTheWallAndGivesControlBackAfter15Seconds()
+    public void HeistPassedBuildsTheWallOrFallsBackToAShardAndGivesControlBack()
     {
         ScriptRunner runner = LoadUI();
         UI.HeistName = "The Job";
@@ -58,6 +58,20 @@ public class UITests
         Assert.True(Game.Player.CanControlCharacter);
         Assert.Equal(new object[] { true, true }, new[] { Calls(DisplayHud).Last().Args[0], Calls(DisplayRadar).Last().Args[0] });
         Assert.Equal(-1, UI.HeistPassedScreen);
+
+        // Movies that take longer than a frame to load: the wall is abandoned for a shard on its own movie.
+        runner = LoadUI();
+        StandIn.MovieLoadTime = 100;
+        UI.HeistPassedScreen = 0;
+        UI.ShowHeistPassed = true;
+        runner.Until(() => Methods("SHOW_SHARD_MIDSIZED_MESSAGE").Any() && !UI.ShowScaleform, 700);
+        Assert.Empty(Methods("SHOW_STAT_WALL"));
+        Method shard = Methods("SHOW_SHARD_MIDSIZED_MESSAGE").Single();
+        Assert.Equal(new object[] { "Heist Passed", "Player Completed  The Job" }, shard.Args);
+        Assert.Equal(GTA.Native.Function.Call<int>(GTA.Native.Hash.REQUEST_SCALEFORM_MOVIE, "MIDSIZED_MESSAGE"), shard.Movie);
+        Assert.True(Game.Player.CanControlCharacter);
+        Assert.Equal(new object[] { true, true }, new[] { Calls(DisplayHud).Last().Args[0], Calls(DisplayRadar).Last().Args[0] });
+        Assert.False(UI.ShowHeistPassed);
     }
 
     [Fact]
@@ -150,6 +164,6 @@ public class UITests
         Record arrow = Sprites("hudArrow").Single();
         double offset = 0.19 * System.Math.Sin(135 * System.Math.PI / 180);
         Assert.Equal(new[] { Round(0.5 + offset), Round(0.5 + offset), 135.0 }, new[] { Round(arrow.Args[2]), Round(arrow.Args[3]), Round((Convert.ToDouble(arrow.Args[6]) + 360) % 360) });
-        Assert.Equal((int)System.Math.Round(255 * (1 - (2000 * System.Math.Sqrt(2) - 1000) / 3500)), arrow.Args[10]);
+        Assert.Equal((int)System.Math.Round(255 * (1 - (2000 * System.Math.Sqrt(2) - 1000) / 2500)), arrow.Args[10]);
     }
 }
