@@ -36,7 +36,7 @@ namespace GTAO_Nano_Drone
         public static bool BoostActive = false;
         public static bool TranqActive = false;
         public static bool MachineGunActive = false;
-        public static int iLocal_12482;
+        public static int HudScaleform;
         public static int NextMachineGunFiretime = 0;
         public static bool LookingAtAServer = false;
         public static int DroneFxAudio = -1;
@@ -272,12 +272,12 @@ namespace GTAO_Nano_Drone
             {
                 Function.Call(Hash.CLEAR_TIMECYCLE_MODIFIER);
             }
-            iLocal_12482 = DroneScaleform;
+            HudScaleform = DroneScaleform;
         }
 
         void SetHeading(int heading)
         {
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, iLocal_12482, "SET_HEADING");
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, HudScaleform, "SET_HEADING");
             Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_INT, heading);
             Function.Call(Hash.END_SCALEFORM_MOVIE_METHOD);
         }
@@ -289,14 +289,14 @@ namespace GTAO_Nano_Drone
 
         void SetZoom(int zoomLevel)
         {
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, iLocal_12482, "SET_ZOOM");
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, HudScaleform, "SET_ZOOM");
             Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_INT, zoomLevel);
             Function.Call(Hash.END_SCALEFORM_MOVIE_METHOD);
         }
 
         void SetZoomLabel(int index, string label)
         {
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, iLocal_12482, "SET_ZOOM_LABEL");
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, HudScaleform, "SET_ZOOM_LABEL");
             Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_INT, index);
             AddScaleformString(label);
             Function.Call(Hash.END_SCALEFORM_MOVIE_METHOD);
@@ -310,14 +310,14 @@ namespace GTAO_Nano_Drone
 
         void SetMeterVisibility(string method, bool visible)
         {
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, iLocal_12482, method);
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, HudScaleform, method);
             Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_BOOL, visible);
             Function.Call(Hash.END_SCALEFORM_MOVIE_METHOD);
         }
 
         /// <summary>
         /// Mode 0 draws nothing. Modes 1–3 map to zoom slots 0, 2 and 4, which are the slots that
-        /// func_18425 gives labels; slots 1 and 3 get empty labels.
+        /// RefreshDroneHud gives labels; slots 1 and 3 get empty labels.
         /// </summary>
         void UpdateDroneHud(int zoomMode, Camera camera)
         {
@@ -338,14 +338,14 @@ namespace GTAO_Nano_Drone
                     zoomLevel = 4;
                     break;
             }
-            func_18425(zoomLevel, heading);
+            RefreshDroneHud(zoomLevel, heading);
         }
 
         /// <summary>
         /// This resends every meter visibility, label and value each time it is called, so the HUD
         /// always shows the current meter values without any separate change tracking.
         /// </summary>
-        public void func_18425(int iParam0, float fParam1)
+        public void RefreshDroneHud(int zoomLevel, float heading)
         {
             if (!Function.Call<bool>(Hash.IS_AUDIO_SCENE_ACTIVE, "ULP5_Deal_Breaker_Drone_View_Scene"))
             {
@@ -372,43 +372,43 @@ namespace GTAO_Nano_Drone
             SetCannonPercentage(MachineGunPerc);
             SetBoostPercentage(BoostPerc);
             SetTranquilizePercentage(TranqPerc);
-            SetActiveZoom(iParam0);
+            SetActiveZoom(zoomLevel);
             SetCannonName("WT_V_PLRBUL");
             
-            SetHeading(Function.Call<int>(Hash.ROUND, fParam1));
+            SetHeading(Function.Call<int>(Hash.ROUND, heading));
         }
 
         void SetBoostPercentage(int percentage)
         {
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, iLocal_12482, "SET_BOOST_PERCENTAGE");
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, HudScaleform, "SET_BOOST_PERCENTAGE");
             Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_INT, percentage);
             Function.Call(Hash.END_SCALEFORM_MOVIE_METHOD);
         }
 
         void SetTranquilizePercentage(int percentage)
         {
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, iLocal_12482, "SET_TRANQUILIZE_PERCENTAGE");
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, HudScaleform, "SET_TRANQUILIZE_PERCENTAGE");
             Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_INT, percentage);
             Function.Call(Hash.END_SCALEFORM_MOVIE_METHOD);
         }
 
         void SetShockPercentage(int percentage)
         {
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, iLocal_12482, "SET_SHOCK_PERCENTAGE");
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, HudScaleform, "SET_SHOCK_PERCENTAGE");
             Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_INT, percentage);
             Function.Call(Hash.END_SCALEFORM_MOVIE_METHOD);
         }
 
         void SetCannonName(string name)
         {
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, iLocal_12482, "SET_CANNON_NAME");
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, HudScaleform, "SET_CANNON_NAME");
             AddScaleformString(name);
             Function.Call(Hash.END_SCALEFORM_MOVIE_METHOD);
         }
 
         void SetCannonLabel(int ammo, int maxAmmo)
         {
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, iLocal_12482, "SET_CANNON_LABEL");
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, HudScaleform, "SET_CANNON_LABEL");
             Function.Call(Hash.BEGIN_TEXT_COMMAND_SCALEFORM_STRING, "CANNON_AMMO");
             Function.Call(Hash.ADD_TEXT_COMPONENT_INTEGER, ammo);
             Function.Call(Hash.ADD_TEXT_COMPONENT_INTEGER, maxAmmo);
@@ -418,7 +418,7 @@ namespace GTAO_Nano_Drone
 
         void SetCannonPercentage(float percentage)
         {
-            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, iLocal_12482, "SET_CANNON_PERCENTAGE");
+            Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, HudScaleform, "SET_CANNON_PERCENTAGE");
             Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_FLOAT, percentage);
             Function.Call(Hash.END_SCALEFORM_MOVIE_METHOD);
         }
@@ -826,11 +826,11 @@ namespace GTAO_Nano_Drone
                     Function.Call(Hash.PLAY_SOUND_FROM_COORD, -1, "Bump", Drone.Position.X, Drone.Position.Y, Drone.Position.Z, "GTAO_Drone_Sounds", true, 50, false);
                 }
 
-                // iLocal_12482 is reloaded from DroneScaleform before the HUD calls, because every
+                // HudScaleform is reloaded from DroneScaleform before the HUD calls, because every
                 // scaleform helper method uses it as its movie handle.
                 if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, DroneScaleform))
                 {
-                    iLocal_12482 = DroneScaleform;
+                    HudScaleform = DroneScaleform;
                     UpdateDroneHud(1, Cam);
                     Function.Call(Hash.SET_SCRIPT_GFX_DRAW_ORDER, 1);
                     Function.Call(Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN, DroneScaleform, 255, 255, 255, 0, 0);
