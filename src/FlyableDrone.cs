@@ -83,7 +83,6 @@ namespace GTAO_Nano_Drone
         /// </summary>
         public static Vector3 ProcessNewPos(Vector3 CurrentPos)
         {
-            Vector3 returnvec = CurrentPos;
             if (Game.LastInputMethod == InputMethod.MouseAndKeyboard)
             {
                 OffsetRotX -= (Game.GetControlValueNormalized(GTA.Control.LookUpDown)) * (Precision * 8);
@@ -97,7 +96,7 @@ namespace GTAO_Nano_Drone
             // Pitch is limited to ±90 here, and onTick later narrows it again to ±25 every tick.
             if (OffsetRotX > 90f) OffsetRotX = 90f;
             else if (OffsetRotX < -90f) OffsetRotX = -90f;
-            return returnvec;
+            return CurrentPos;
         }
 
         /// <summary>
@@ -441,15 +440,15 @@ namespace GTAO_Nano_Drone
         /// Compares squared distance against squared radius, so no square root is taken. Radius 3
         /// is compared against 9. Any Sign other than the four listed returns false.
         /// </summary>
-        public static bool GetDistance_VDIST2(Vector3 _1, Vector3 _2, string Sign, float Radius)
+        public static bool GetDistance_VDIST2(Vector3 From, Vector3 To, string Sign, float Radius)
         {
             bool retbool = false;
-            float rad = Radius * Radius;
-            float get = Function.Call<float>(Hash.VDIST2, _1.X, _1.Y, _1.Z, _2.X, _2.Y, _2.Z);
+            float radiusSquared = Radius * Radius;
+            float distanceSquared = Function.Call<float>(Hash.VDIST2, From.X, From.Y, From.Z, To.X, To.Y, To.Z);
 
             if (Sign.Equals("<="))
             {
-                if (get <= rad)
+                if (distanceSquared <= radiusSquared)
                 {
                     retbool = true;
                 }
@@ -457,7 +456,7 @@ namespace GTAO_Nano_Drone
 
             if (Sign.Equals("<"))
             {
-                if (get < rad)
+                if (distanceSquared < radiusSquared)
                 {
                     retbool = true;
                 }
@@ -465,7 +464,7 @@ namespace GTAO_Nano_Drone
 
             if (Sign.Equals(">="))
             {
-                if (get >= rad)
+                if (distanceSquared >= radiusSquared)
                 {
                     retbool = true;
                 }
@@ -473,7 +472,7 @@ namespace GTAO_Nano_Drone
 
             if (Sign.Equals(">"))
             {
-                if (get > rad)
+                if (distanceSquared > radiusSquared)
                 {
                     retbool = true;
                 }
@@ -690,21 +689,21 @@ namespace GTAO_Nano_Drone
                     // The result is in 0..99. The three checks overwrite each other in order, so
                     // 0–32 gives 1, 33–65 gives 2 and 66–99 gives 3. The value 33 passes both of
                     // the first two checks and ends up as 2 because the second check runs later.
-                    int x = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
-                    int y = 1;
-                    // Only this check and the next two decide y; its initial value of 1 is always
-                    // replaced.
-                    if (!(x > 33))
+                    int roll = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
+                    int useNumber = 1;
+                    // Only this check and the next two decide useNumber; its initial value of 1 is
+                    // always replaced.
+                    if (!(roll > 33))
                     {
-                        y = 1;
+                        useNumber = 1;
                     }
-                    if (!(x < 33))
+                    if (!(roll < 33))
                     {
-                        y = 2;
+                        useNumber = 2;
                     }
-                    if (!(x < 66))
+                    if (!(roll < 66))
                     {
-                        y = 3;
+                        useNumber = 3;
                     }
 
                     PlayingEnterDroneScene = false;
@@ -712,10 +711,10 @@ namespace GTAO_Nano_Drone
                     LoadDict(dict);
 
                     UseDroneScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, ScenePos.X, ScenePos.Y, ScenePos.Z, 0.0, 0.0, SceneRot.Z, 2);
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, UseDroneScene, LoadDict(dict), "use_0" + y, 16f, -16f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, UseDroneScene, "use_0" + y, LoadDict(dict), 16f, -16f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, FakeDrone, UseDroneScene, "use_0" + y + "_drone", LoadDict(dict), 16f, -16f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, FakePhone, UseDroneScene, "use_0" + y + "_phone", LoadDict(dict), 16f, -16f, 0, 1148846080);
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, UseDroneScene, LoadDict(dict), "use_0" + useNumber, 16f, -16f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, UseDroneScene, "use_0" + useNumber, LoadDict(dict), 16f, -16f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, FakeDrone, UseDroneScene, "use_0" + useNumber + "_drone", LoadDict(dict), 16f, -16f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, FakePhone, UseDroneScene, "use_0" + useNumber + "_phone", LoadDict(dict), 16f, -16f, 0, 1148846080);
                 }
                 if (TargettablePed != null)
                 {
@@ -782,8 +781,7 @@ namespace GTAO_Nano_Drone
                     shapeTest.GetResult(out shapetestResult);
                 }
 
-                bool Hit = shapetestResult.DidHit;
-                if (Hit)
+                if (shapetestResult.DidHit)
                 {
                     World.DrawMarker(MarkerType.DebugSphere, shapetestResult.HitPosition, Vector3.Zero, Vector3.Zero, new Vector3(0.1f, 0.1f, 0.1f), Color.FromArgb(235, 52, 216));
                 }
@@ -1074,9 +1072,9 @@ namespace GTAO_Nano_Drone
                         }
                         Function.Call(Hash.START_PARTICLE_FX_NON_LOOPED_ON_ENTITY, "scr_ie_vv_muzzle_flash", Drone, 0f, -0.2f, 0f, 180f, 0f, 0f, 0.4f, false, false, false);
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "Shock_Fire", "DLC_BTL_Drone_Sounds");
-                        Vector3 fwd = DroneRotational.GetOffsetPosition(new Vector3(0, 0.1f, -0.005f));
-                        Vector3 rearb = DroneRotational.GetOffsetPosition(new Vector3(0f, 5f, 0f));
-                        Function.Call(Hash.SHOOT_SINGLE_BULLET_BETWEEN_COORDS, fwd.X, fwd.Y, fwd.Z, rearb.X, rearb.Y, rearb.Z, 1, true, Function.Call<int>(Hash.GET_HASH_KEY, "WEAPON_STUNGUN"), TargettablePed, true, true, -1.0f);
+                        Vector3 shotStart = DroneRotational.GetOffsetPosition(new Vector3(0, 0.1f, -0.005f));
+                        Vector3 shotEnd = DroneRotational.GetOffsetPosition(new Vector3(0f, 5f, 0f));
+                        Function.Call(Hash.SHOOT_SINGLE_BULLET_BETWEEN_COORDS, shotStart.X, shotStart.Y, shotStart.Z, shotEnd.X, shotEnd.Y, shotEnd.Z, 1, true, Function.Call<int>(Hash.GET_HASH_KEY, "WEAPON_STUNGUN"), TargettablePed, true, true, -1.0f);
                     }
                 }
 
@@ -1103,9 +1101,9 @@ namespace GTAO_Nano_Drone
                             }
                             Function.Call(Hash.START_PARTICLE_FX_NON_LOOPED_ON_ENTITY, "scr_ie_vv_muzzle_flash", Drone, 0f, -0.2f, 0f, 180f, 0f, 0f, 0.4f, false, false, false);
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "Gun_Fire", "GTAO_Drone_Sounds");
-                            Vector3 fwd = DroneRotational.GetOffsetPosition(new Vector3(0, 0.1f, -0.005f));
-                            Vector3 rearb = DroneRotational.GetOffsetPosition(new Vector3(0f, 5f, 0f));
-                            Function.Call(Hash.SHOOT_SINGLE_BULLET_BETWEEN_COORDS, fwd.X, fwd.Y, fwd.Z, rearb.X, rearb.Y, rearb.Z, 25, true, Function.Call<int>(Hash.GET_HASH_KEY, "WEAPON_COMBATMG_MK2"), TargettablePed, true, true, -1.0f);
+                            Vector3 shotStart = DroneRotational.GetOffsetPosition(new Vector3(0, 0.1f, -0.005f));
+                            Vector3 shotEnd = DroneRotational.GetOffsetPosition(new Vector3(0f, 5f, 0f));
+                            Function.Call(Hash.SHOOT_SINGLE_BULLET_BETWEEN_COORDS, shotStart.X, shotStart.Y, shotStart.Z, shotEnd.X, shotEnd.Y, shotEnd.Z, 25, true, Function.Call<int>(Hash.GET_HASH_KEY, "WEAPON_COMBATMG_MK2"), TargettablePed, true, true, -1.0f);
 
                             // Game time is in milliseconds, so this caps the rate at five shots
                             // per second.
@@ -1133,9 +1131,8 @@ namespace GTAO_Nano_Drone
                 }
 
                 // This is called for its side effect on the look offsets. The camera position it
-                // sets is overwritten two lines below.
-                Vector3 vector3_1 = ProcessNewPos(Cam.Position);
-                Cam.Position = vector3_1;
+                // sets is overwritten a few lines below.
+                Cam.Position = ProcessNewPos(Cam.Position);
                 // The rotational prop is snapped onto the physics prop every tick. The physics
                 // prop carries movement and yaw only, while the rotational prop carries pitch,
                 // roll and the visible tilt.
