@@ -58,9 +58,9 @@ namespace GTAO_Nano_Drone
 
 		public static bool ShowScaleformMissionName;
 
-		private static int timen;
+		private static int ScaleTimer;
 
-		public static int MissionName_check2 = 0;
+		public static int MissionName_CompletedCount = 0;
 
 		/// <summary>
 		/// These are separate handles for the mission-title card, so it does not disturb the heist
@@ -681,7 +681,7 @@ namespace GTAO_Nano_Drone
 		/// the "timerbars" dictionary is loaded. Until then, each call requests the dictionary, so
 		/// the first frames show nothing.
 		/// </summary>
-		private static void ball2(Color colorfr, Vector2 Offset, float YAdd)
+		private static void ball2(Color color, Vector2 Offset, float YAdd)
 		{
 			float x = 0.93f;
 			float y = 0.97f - YAdd;
@@ -689,7 +689,6 @@ namespace GTAO_Nano_Drone
 			float width = 0.01f;
 			float height = 0.02f;
 			float rotation = 0f;
-			Color color = colorfr;
 			if (Function.Call<bool>((Hash)91750494399812324L, new InputArgument[] { "timerbars" }))
 			{
 				Function.Call(unchecked((Hash)(-1729472009930024816L)), new InputArgument[] { "timerbars", "circle_checkpoints_outline", x + Offset.X, y + Offset.Y, width, height, rotation, color.R, color.G, color.B, 180 });
@@ -698,7 +697,7 @@ namespace GTAO_Nano_Drone
 			Function.Call(unchecked((Hash)(-2332038263791780395L)), new InputArgument[] { "timerbars", false });
 		}
 
-		private static void ball(Color colorfr, Vector2 Offset, float YAdd)
+		private static void ball(Color color, Vector2 Offset, float YAdd)
 		{
 			float x = 0.94f;
 			float y = 0.97f - YAdd;
@@ -706,7 +705,6 @@ namespace GTAO_Nano_Drone
 			float width = 0.01f;
 			float height = 0.02f;
 			float rotation = 0f;
-			Color color = colorfr;
 			if (Function.Call<bool>((Hash)91750494399812324L, new InputArgument[] { "timerbars" }))
 			{
 				Function.Call(unchecked((Hash)(-1729472009930024816L)), new InputArgument[] { "timerbars", "circle_checkpoints_outline", x + Offset.X, y + Offset.Y, width, height, rotation, color.R, color.G, color.B, 180 });
@@ -715,7 +713,7 @@ namespace GTAO_Nano_Drone
 			Function.Call(unchecked((Hash)(-2332038263791780395L)), new InputArgument[] { "timerbars", false });
 		}
 
-		private static void ball3(Color colorfr, Vector2 Offset, float YAdd)
+		private static void ball3(Color color, Vector2 Offset, float YAdd)
 		{
 			float x = 0.92f;
 			float y = 0.97f - YAdd;
@@ -723,7 +721,6 @@ namespace GTAO_Nano_Drone
 			float width = 0.01f;
 			float height = 0.02f;
 			float rotation = 0f;
-			Color color = colorfr;
 			if (Function.Call<bool>((Hash)91750494399812324L, new InputArgument[] { "timerbars" }))
 			{
 				Function.Call(unchecked((Hash)(-1729472009930024816L)), new InputArgument[] { "timerbars", "circle_checkpoints_outline", x + Offset.X, y + Offset.Y, width, height, rotation, color.R, color.G, color.B, 180 });
@@ -732,7 +729,7 @@ namespace GTAO_Nano_Drone
 			Function.Call(unchecked((Hash)(-2332038263791780395L)), new InputArgument[] { "timerbars", false });
 		}
 
-		private static void ball4(Color colorfr, Vector2 Offset, float YAdd)
+		private static void ball4(Color color, Vector2 Offset, float YAdd)
 		{
 			float x = 0.91f;
 			float y = 0.97f - YAdd;
@@ -740,7 +737,6 @@ namespace GTAO_Nano_Drone
 			float width = 0.01f;
 			float height = 0.02f;
 			float rotation = 0f;
-			Color color = colorfr;
 			if (Function.Call<bool>((Hash)91750494399812324L, new InputArgument[] { "timerbars" }))
 			{
 				Function.Call(unchecked((Hash)(-1729472009930024816L)), new InputArgument[] { "timerbars", "circle_checkpoints_outline", x + Offset.X, y + Offset.Y, width, height, rotation, color.R, color.G, color.B, 180 });
@@ -749,7 +745,7 @@ namespace GTAO_Nano_Drone
 			Function.Call(unchecked((Hash)(-2332038263791780395L)), new InputArgument[] { "timerbars", false });
 		}
 
-		private static void ball5(Color colorfr, Vector2 Offset, float YAdd)
+		private static void ball5(Color color, Vector2 Offset, float YAdd)
 		{
 			float x = 0.9f;
 			float y = 0.97f - YAdd;
@@ -757,7 +753,6 @@ namespace GTAO_Nano_Drone
 			float width = 0.01f;
 			float height = 0.02f;
 			float rotation = 0f;
-			Color color = colorfr;
 			if (Function.Call<bool>((Hash)91750494399812324L, new InputArgument[] { "timerbars" }))
 			{
 				Function.Call(unchecked((Hash)(-1729472009930024816L)), new InputArgument[] { "timerbars", "circle_checkpoints_outline", x + Offset.X, y + Offset.Y, width, height, rotation, color.R, color.G, color.B, 180 });
@@ -766,7 +761,7 @@ namespace GTAO_Nano_Drone
 			Function.Call(unchecked((Hash)(-2332038263791780395L)), new InputArgument[] { "timerbars", false });
 		}
 
-		private static void ball6(Color colorfr, Vector2 Offset, float YAdd)
+		private static void ball6(Color color, Vector2 Offset, float YAdd)
 		{
 			float x = 0.89f;
 			float y = 0.97f - YAdd;
@@ -774,7 +769,6 @@ namespace GTAO_Nano_Drone
 			float width = 0.01f;
 			float height = 0.02f;
 			float rotation = 0f;
-			Color color = colorfr;
 			if (Function.Call<bool>((Hash)91750494399812324L, new InputArgument[] { "timerbars" }))
 			{
 				Function.Call(unchecked((Hash)(-1729472009930024816L)), new InputArgument[] { "timerbars", "circle_checkpoints_outline", x + Offset.X, y + Offset.Y, width, height, rotation, color.R, color.G, color.B, 180 });
@@ -783,7 +777,7 @@ namespace GTAO_Nano_Drone
 			Function.Call(unchecked((Hash)(-2332038263791780395L)), new InputArgument[] { "timerbars", false });
 		}
 
-		private static void ball7(Color colorfr, Vector2 Offset, float YAdd)
+		private static void ball7(Color color, Vector2 Offset, float YAdd)
 		{
 			float x = 0.88f;
 			float y = 0.97f - YAdd;
@@ -791,7 +785,6 @@ namespace GTAO_Nano_Drone
 			float width = 0.01f;
 			float height = 0.02f;
 			float rotation = 0f;
-			Color color = colorfr;
 			if (Function.Call<bool>((Hash)91750494399812324L, new InputArgument[] { "timerbars" }))
 			{
 				Function.Call(unchecked((Hash)(-1729472009930024816L)), new InputArgument[] { "timerbars", "circle_checkpoints_outline", x + Offset.X, y + Offset.Y, width, height, rotation, color.R, color.G, color.B, 180 });
@@ -800,7 +793,7 @@ namespace GTAO_Nano_Drone
 			Function.Call(unchecked((Hash)(-2332038263791780395L)), new InputArgument[] { "timerbars", false });
 		}
 
-		private static void ball8(Color colorfr, Vector2 Offset, float YAdd)
+		private static void ball8(Color color, Vector2 Offset, float YAdd)
 		{
 			float x = 0.87f;
 			float y = 0.97f - YAdd;
@@ -808,7 +801,6 @@ namespace GTAO_Nano_Drone
 			float width = 0.01f;
 			float height = 0.02f;
 			float rotation = 0f;
-			Color color = colorfr;
 			if (Function.Call<bool>((Hash)91750494399812324L, new InputArgument[] { "timerbars" }))
 			{
 				Function.Call(unchecked((Hash)(-1729472009930024816L)), new InputArgument[] { "timerbars", "circle_checkpoints_outline", x + Offset.X, y + Offset.Y, width, height, rotation, color.R, color.G, color.B, 180 });
@@ -864,32 +856,32 @@ namespace GTAO_Nano_Drone
 			Function.Call(unchecked((Hash)(-1729472009930024816L)), new InputArgument[] { textureDict, textureName, screenX, screenY, width, height, 0, 255, 255, 255, 200, false });
 		}
 
-		public static void drawNumber(int moneh, float x, float y, float scale, int r, int g, int b)
+		public static void drawNumber(int number, float x, float y, float scale, int r, int g, int b)
 		{
 			Function.Call((Hash)2736978246810207435L, new InputArgument[] { "ESDOLLA" });
-			Function.Call((Hash)267125040633950652L, new InputArgument[] { moneh });
-			Function.Call((Hash)1030326645201738948L, new InputArgument[] { moneh, 1 });
+			Function.Call((Hash)267125040633950652L, new InputArgument[] { number });
+			Function.Call((Hash)1030326645201738948L, new InputArgument[] { number, 1 });
 			Function.Call(unchecked((Hash)(-4725643803099155390L)), new InputArgument[] { r, g, b, 255 });
 			Function.Call((Hash)560759698880214217L, new InputArgument[] { 0f, scale });
 			Function.Call(unchecked((Hash)(-3674552073055540649L)), new InputArgument[] { x, y, 0.1 });
 		}
 
-		public static void drawNumber(int moneh, float x, float y, float scale, int r, int g, int b, bool unk)
+		public static void drawNumber(int number, float x, float y, float scale, int r, int g, int b, bool unk)
 		{
 			Function.Call((Hash)2736978246810207435L, new InputArgument[] { "string" });
-			Function.Call((Hash)267125040633950652L, new InputArgument[] { moneh });
-			Function.Call((Hash)1030326645201738948L, new InputArgument[] { moneh, 1 });
+			Function.Call((Hash)267125040633950652L, new InputArgument[] { number });
+			Function.Call((Hash)1030326645201738948L, new InputArgument[] { number, 1 });
 			Function.Call(unchecked((Hash)(-4725643803099155390L)), new InputArgument[] { r, g, b, 255 });
 			Function.Call((Hash)560759698880214217L, new InputArgument[] { 0f, scale });
 			Function.Call(unchecked((Hash)(-3674552073055540649L)), new InputArgument[] { x, y, 0.1 });
 		}
 
-		public static void drawTime(int moneh, float x, float y, float scale, int r, int g, int b, bool unk)
+		public static void drawTime(int milliseconds, float x, float y, float scale, int r, int g, int b, bool unk)
 		{
 			// Shows whole minutes and seconds as "m.ss". For example, 65000 ms gives "1.05" and
 			// 600000 ms gives "10.00". TimeSpan.Minutes wraps at 60, so 3725000 ms (1 h 2 min 5 s)
 			// shows "2.05".
-			TimeSpan time = TimeSpan.FromMilliseconds((double)moneh);
+			TimeSpan time = TimeSpan.FromMilliseconds(milliseconds);
 			int part = time.Minutes;
 			string prefix = string.Concat(part.ToString(), ".");
 			part = time.Seconds;
@@ -910,11 +902,11 @@ namespace GTAO_Nano_Drone
 			Function.Call(unchecked((Hash)(-3674552073055540649L)), new InputArgument[] { x, y, 0.1 });
 		}
 
-		public static void drawTimeSeconds(int moneh, float x, float y, float scale, int r, int g, int b, bool unk)
+		public static void drawTimeSeconds(int milliseconds, float x, float y, float scale, int r, int g, int b, bool unk)
 		{
 			// Shows seconds and milliseconds from TimeSpan, whose Seconds wraps at 60. Minutes are
 			// not shown, so 61500 ms shows the same seconds as 1500 ms.
-			TimeSpan time = TimeSpan.FromMilliseconds((double)moneh);
+			TimeSpan time = TimeSpan.FromMilliseconds(milliseconds);
 			int part = time.Seconds;
 			string prefix = string.Concat(part.ToString(), ".");
 			part = time.Milliseconds;
@@ -1193,7 +1185,7 @@ namespace GTAO_Nano_Drone
 						return;
 					}
 					// Counts how many title cards have finished.
-					UI.MissionName_check2++;
+					UI.MissionName_CompletedCount++;
 					Function.Call(unchecked((Hash)(-4309911509588185741L)), new InputArgument[] { false });
 					Function.Call((Hash)1864505033887250523L, new InputArgument[] { false });
 					Function.Call(unchecked((Hash)(-4563742946046569651L)), new InputArgument[0]);
@@ -1217,23 +1209,23 @@ namespace GTAO_Nano_Drone
 		public static unsafe void scaleformmsg(UI.ScaleformSound Sound, string TITLE, string DESCRIPTION, UI.ScaleformColour COLOUR)
 		{
 			// This method, scaleformmMissionName and scaleformCountdown share Passed_Index, Scale
-			// and timen. Only one of them can be in progress at a time, or they overwrite each
+			// and ScaleTimer. Only one of them can be in progress at a time, or they overwrite each
 			// other's handle and deadlines.
 			switch (UI.Passed_Index)
 			{
 				case 0:
 				{
 					UI.Scale = Function.Call<int>((Hash)1296532278728670831L, new InputArgument[] { "MIDSIZED_MESSAGE" });
-					UI.timen = Game.GameTime + 300;
+					UI.ScaleTimer = Game.GameTime + 300;
 					UI.Passed_Index = 1;
 					break;
 				}
 				case 1:
 				{
-					// State 0 set timen 300 ms ahead, so the shard text is never sent earlier than
+					// State 0 set ScaleTimer 300 ms ahead, so the shard text is never sent earlier than
 					// that. Until the movie reports loaded, this state repeats every tick without
 					// advancing.
-					if (Game.GameTime <= UI.timen)
+					if (Game.GameTime <= UI.ScaleTimer)
 					{
 						break;
 					}
@@ -1257,7 +1249,7 @@ namespace GTAO_Nano_Drone
 						Function.Call((Hash)7789129354908300458L, new InputArgument[] { DESCRIPTION });
 						Function.Call((Hash)3904107679495919961L, new InputArgument[0]);
 						Function.Call(unchecked((Hash)(-4145164815407030701L)), new InputArgument[0]);
-						UI.timen = Game.GameTime + 7500;
+						UI.ScaleTimer = Game.GameTime + 7500;
 						UI.Passed_Index = 2;
 					}
 					break;
@@ -1270,13 +1262,13 @@ namespace GTAO_Nano_Drone
 					}
 					// While the display window is open (7500 ms from state 1), the shard is drawn
 					// full-screen every frame.
-					if (Game.GameTime <= UI.timen)
+					if (Game.GameTime <= UI.ScaleTimer)
 					{
 						Function.Call((Hash)1005998793517194209L, new InputArgument[] { UI.Scale, 255, 255, 255, 255 });
 					}
-					else if (Game.GameTime >= UI.timen + 100)
+					else if (Game.GameTime >= UI.ScaleTimer + 100)
 					{
-						if (Game.GameTime >= UI.timen + 2000)
+						if (Game.GameTime >= UI.ScaleTimer + 2000)
 						{
 							UI.Passed_Index = 3;
 							break;
@@ -1289,7 +1281,7 @@ namespace GTAO_Nano_Drone
 						Function.Call(unchecked((Hash)(-4336821193739516250L)), new InputArgument[] { (int)COLOUR });
 						Function.Call(unchecked((Hash)(-2983856120574135014L)), new InputArgument[] { 0.33f });
 						Function.Call(unchecked((Hash)(-4145164815407030701L)), new InputArgument[0]);
-						UI.timen = UI.timen - 100;
+						UI.ScaleTimer = UI.ScaleTimer - 100;
 					}
 					break;
 				}
@@ -1326,13 +1318,13 @@ namespace GTAO_Nano_Drone
 					// A notification shows each time this sequence starts.
 					Notification.Show("scaleformmMissionName", false);
 					UI.Scale = Function.Call<int>((Hash)1296532278728670831L, new InputArgument[] { "MIDSIZED_MESSAGE" });
-					UI.timen = Game.GameTime + 300;
+					UI.ScaleTimer = Game.GameTime + 300;
 					UI.Passed_Index = 1;
 					break;
 				}
 				case 1:
 				{
-					if (Game.GameTime <= UI.timen)
+					if (Game.GameTime <= UI.ScaleTimer)
 					{
 						break;
 					}
@@ -1356,7 +1348,7 @@ namespace GTAO_Nano_Drone
 						Function.Call((Hash)7789129354908300458L, new InputArgument[] { DESCRIPTION });
 						Function.Call((Hash)3904107679495919961L, new InputArgument[0]);
 						Function.Call(unchecked((Hash)(-4145164815407030701L)), new InputArgument[0]);
-						UI.timen = Game.GameTime + 7500;
+						UI.ScaleTimer = Game.GameTime + 7500;
 						UI.Passed_Index = 2;
 					}
 					break;
@@ -1367,13 +1359,13 @@ namespace GTAO_Nano_Drone
 					{
 						break;
 					}
-					if (Game.GameTime <= UI.timen)
+					if (Game.GameTime <= UI.ScaleTimer)
 					{
 						Function.Call((Hash)1005998793517194209L, new InputArgument[] { UI.Scale, 255, 255, 255, 255 });
 					}
-					else if (Game.GameTime >= UI.timen + 100)
+					else if (Game.GameTime >= UI.ScaleTimer + 100)
 					{
-						if (Game.GameTime >= UI.timen + 2000)
+						if (Game.GameTime >= UI.ScaleTimer + 2000)
 						{
 							UI.Passed_Index = 3;
 							break;
@@ -1386,7 +1378,7 @@ namespace GTAO_Nano_Drone
 						Function.Call(unchecked((Hash)(-4336821193739516250L)), new InputArgument[] { (int)COLOUR });
 						Function.Call(unchecked((Hash)(-2983856120574135014L)), new InputArgument[] { 0.33f });
 						Function.Call(unchecked((Hash)(-4145164815407030701L)), new InputArgument[0]);
-						UI.timen = UI.timen - 100;
+						UI.ScaleTimer = UI.ScaleTimer - 100;
 					}
 					break;
 				}
@@ -1410,10 +1402,10 @@ namespace GTAO_Nano_Drone
 		/// Draws the background and foreground layers as a masked pair, then the main layer on top,
 		/// every frame while the card is up.
 		/// </summary>
-		public static void MissionName_MissionCelebrate(int uParam1, int uParam2, int uParam3)
+		public static void MissionName_MissionCelebrate(int background, int foreground, int main)
 		{
-			Function.Call(unchecked((Hash)(-3507319091994211099L)), new InputArgument[] { uParam1, uParam2, 255, 255, 255, 255 });
-			Function.Call((Hash)1005998793517194209L, new InputArgument[] { uParam3, 255, 255, 255, 255, 0 });
+			Function.Call(unchecked((Hash)(-3507319091994211099L)), new InputArgument[] { background, foreground, 255, 255, 255, 255 });
+			Function.Call((Hash)1005998793517194209L, new InputArgument[] { main, 255, 255, 255, 255, 0 });
 		}
 
 		/// <summary>
@@ -1452,7 +1444,7 @@ namespace GTAO_Nano_Drone
 
 		/// <summary>
 		/// Runs 3, 2, 1, GO, with each number 1000 ms apart and GO kept for 4000 ms. It shares
-		/// Passed_Index, Scale and timen with the shard messages.
+		/// Passed_Index, Scale and ScaleTimer with the shard messages.
 		/// </summary>
 		public static unsafe void scaleformCountdown(UI.ScaleformSound Sound, string TITLE, UI.ScaleformColour COLOUR)
 		{
@@ -1476,9 +1468,9 @@ namespace GTAO_Nano_Drone
 				}
 				case 1:
 				{
-					// State 0 does not set timen, so the first number waits on whatever deadline
+					// State 0 does not set ScaleTimer, so the first number waits on whatever deadline
 					// an earlier sequence left behind.
-					if (Game.GameTime <= UI.timen)
+					if (Game.GameTime <= UI.ScaleTimer)
 					{
 						break;
 					}
@@ -1496,14 +1488,14 @@ namespace GTAO_Nano_Drone
 						Function.Call(unchecked((Hash)(-4336821193739516250L)), new InputArgument[] { blue });
 						Function.Call(unchecked((Hash)(-4214202967555918760L)), new InputArgument[] { true });
 						Function.Call(unchecked((Hash)(-4145164815407030701L)), new InputArgument[0]);
-						UI.timen = Game.GameTime + 1000;
+						UI.ScaleTimer = Game.GameTime + 1000;
 						UI.Passed_Index = 2;
 					}
 					break;
 				}
 				case 2:
 				{
-					if (Game.GameTime <= UI.timen || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }) || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }))
+					if (Game.GameTime <= UI.ScaleTimer || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }) || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }))
 					{
 						break;
 					}
@@ -1519,13 +1511,13 @@ namespace GTAO_Nano_Drone
 					Function.Call(unchecked((Hash)(-4336821193739516250L)), new InputArgument[] { blue });
 					Function.Call(unchecked((Hash)(-4214202967555918760L)), new InputArgument[] { true });
 					Function.Call(unchecked((Hash)(-4145164815407030701L)), new InputArgument[0]);
-					UI.timen = Game.GameTime + 1000;
+					UI.ScaleTimer = Game.GameTime + 1000;
 					UI.Passed_Index = 3;
 					break;
 				}
 				case 3:
 				{
-					if (Game.GameTime <= UI.timen || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }) || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }))
+					if (Game.GameTime <= UI.ScaleTimer || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }) || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }))
 					{
 						break;
 					}
@@ -1541,13 +1533,13 @@ namespace GTAO_Nano_Drone
 					Function.Call(unchecked((Hash)(-4336821193739516250L)), new InputArgument[] { blue });
 					Function.Call(unchecked((Hash)(-4214202967555918760L)), new InputArgument[] { true });
 					Function.Call(unchecked((Hash)(-4145164815407030701L)), new InputArgument[0]);
-					UI.timen = Game.GameTime + 1000;
+					UI.ScaleTimer = Game.GameTime + 1000;
 					UI.Passed_Index = 4;
 					break;
 				}
 				case 4:
 				{
-					if (Game.GameTime <= UI.timen || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }) || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }))
+					if (Game.GameTime <= UI.ScaleTimer || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }) || !Function.Call<bool>(unchecked((Hash)(-8795499778314053874L)), new InputArgument[] { UI.Scale }))
 					{
 						break;
 					}
@@ -1562,14 +1554,14 @@ namespace GTAO_Nano_Drone
 					Function.Call(unchecked((Hash)(-4336821193739516250L)), new InputArgument[] { blue });
 					Function.Call(unchecked((Hash)(-4214202967555918760L)), new InputArgument[] { true });
 					Function.Call(unchecked((Hash)(-4145164815407030701L)), new InputArgument[0]);
-					UI.timen = Game.GameTime + 4000;
+					UI.ScaleTimer = Game.GameTime + 4000;
 					UI.Passed_Index = 5;
 					break;
 				}
 				case 5:
 				{
 					// The countdown clears both ShowScaleform and ShowCountdown when it ends.
-					if (Game.GameTime > UI.timen)
+					if (Game.GameTime > UI.ScaleTimer)
 					{
 						int scale = UI.Scale;
 						Function.Call((Hash)2095068147598518289L, new InputArgument[] { (void*)&scale });
