@@ -100,7 +100,7 @@ namespace GTAO_Nano_Drone
 			// RenderQue is the vertical offset shared by every stacked bar. It starts at zero so
 			// the first bar drawn sits at the bottom (0.97).
 			UI.RenderQue = 0f;
-			base.Tick += new EventHandler(this.onTick);
+			Tick += onTick;
 		}
 
 		/// <summary>
@@ -243,7 +243,7 @@ namespace GTAO_Nano_Drone
 			float deltaY = vNewCoords.Y - vOldCoords.Y;
 			if (deltaY != 0f)
 			{
-				heading = (float)(System.Math.Atan2((double)deltaX, (double)deltaY) * 180.0 / System.Math.PI);
+				heading = (float)(System.Math.Atan2(deltaX, deltaY) * 180.0 / System.Math.PI);
 			}
 			else
 			{
@@ -272,7 +272,7 @@ namespace GTAO_Nano_Drone
 				// In between, alpha is 255 times (1 minus (distance - 1000) / 2500), rounded, so it
 				// falls evenly to 0 at 3500. For example, 2000 gives 255 × 0.6, which is 153, and
 				// 3000 gives 255 × 0.2, which is 51.
-				alpha = (int)System.Math.Round((double)((float)alpha * (1f - (fDistance - 1000f) / 2500f)));
+				alpha = (int)System.Math.Round(alpha * (1f - (fDistance - 1000f) / 2500f));
 			}
 			return alpha;
 		}
@@ -882,18 +882,11 @@ namespace GTAO_Nano_Drone
 			// 600000 ms gives "10.00". TimeSpan.Minutes wraps at 60, so 3725000 ms (1 h 2 min 5 s)
 			// shows "2.05".
 			TimeSpan time = TimeSpan.FromMilliseconds(milliseconds);
-			int part = time.Minutes;
-			string prefix = string.Concat(part.ToString(), ".");
-			part = time.Seconds;
-			string text = string.Concat(prefix, part.ToString());
-			part = time.Seconds;
+			string text = string.Concat(time.Minutes.ToString(), ".", time.Seconds.ToString());
 			// Seconds below 10 get a leading zero, so 61000 ms reads "1.01" rather than "1.1".
-			if (part < 10)
+			if (time.Seconds < 10)
 			{
-				int value = time.Minutes;
-				string paddedPrefix = string.Concat(value.ToString(), ".0");
-				value = time.Seconds;
-				text = string.Concat(paddedPrefix, value.ToString());
+				text = string.Concat(time.Minutes.ToString(), ".0", time.Seconds.ToString());
 			}
 			Function.Call((Hash)2736978246810207435L, new InputArgument[] { "STRING" });
 			Function.Call((Hash)7789129354908300458L, new InputArgument[] { text });
@@ -907,10 +900,7 @@ namespace GTAO_Nano_Drone
 			// Shows seconds and milliseconds from TimeSpan, whose Seconds wraps at 60. Minutes are
 			// not shown, so 61500 ms shows the same seconds as 1500 ms.
 			TimeSpan time = TimeSpan.FromMilliseconds(milliseconds);
-			int part = time.Seconds;
-			string prefix = string.Concat(part.ToString(), ".");
-			part = time.Milliseconds;
-			string text = string.Concat(prefix, part.ToString());
+			string text = string.Concat(time.Seconds.ToString(), ".", time.Milliseconds.ToString());
 			Function.Call((Hash)2736978246810207435L, new InputArgument[] { "STRING" });
 			Function.Call((Hash)7789129354908300458L, new InputArgument[] { text });
 			Function.Call(unchecked((Hash)(-4725643803099155390L)), new InputArgument[] { r, g, b, 255 });
@@ -924,8 +914,7 @@ namespace GTAO_Nano_Drone
 		/// </summary>
 		private static float progresswidth(float percent)
 		{
-			float width = 0.08f * percent;
-			return width;
+			return 0.08f * percent;
 		}
 
 		/// <summary>
@@ -936,9 +925,7 @@ namespace GTAO_Nano_Drone
 		/// </summary>
 		private static float progressxcoord(float percent)
 		{
-			float offset = 0.04f * percent;
-			float x = 0.91f + offset;
-			return x;
+			return 0.91f + 0.04f * percent;
 		}
 
 		public static void drawText(string text, float x, float y, float scale, int r, int g, int b)
